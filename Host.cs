@@ -15,6 +15,7 @@ public static class Host
     public static void BuildScene()
     {
         Engine.NewScene();
+        contacts.Clear();
         ground = new GameObject { tag = "Ground" };
         Level level = new GameObject().AddComponent<Level>();
         level.spawn_point = new GameObject();
