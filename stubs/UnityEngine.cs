@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine: only what src/ and the host call. It sends the scripts'
-// messages by name, as Unity does; there is no physics or renderer.
+// A plain stand-in for the Unity engine: only what src/ and the host call, with no physics.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -35,7 +34,7 @@ public static class Input
 public class Object
 {
     internal static List<GameObject> scene = new List<GameObject>();
-    // Copies each component's value-type public fields, as Unity copies speed but not the recording.
+    // Copies value-type public fields: speed, not the recording.
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
         GameObject copy = new GameObject { tag = original.tag };
@@ -84,7 +83,6 @@ public class GameObject : Object
     public string tag;
     public Transform transform;
     internal List<Component> components = new List<Component>();
-    internal bool started;
     // A prefab is an asset: it stays out of the scene.
     public GameObject(bool asset = false)
     {
@@ -123,18 +121,16 @@ public static class Engine
     }
     public static void StartAll()
     {
-        foreach (GameObject obj in Object.scene.Where(o => !o.started).ToList())
+        foreach (GameObject obj in Object.scene.ToList())
         {
-            obj.started = true;
             obj.SendMessage("Start");
         }
     }
-    // One frame with the given keys held: Start for new objects, then FixedUpdate and Update.
+    // One frame with the given keys held: FixedUpdate, then Update.
     public static void Frame(IEnumerable<KeyCode> keys)
     {
         Input.before = Input.held;
         Input.held = keys.ToHashSet();
-        StartAll();
         foreach (string name in new[] { "FixedUpdate", "Update" })
         {
             foreach (GameObject obj in Object.scene.ToList())
