@@ -19,5 +19,10 @@ public class Clone : Character
         // The counter keeps rising after the recording ends, so a finished clone issues no further
         // commands.
         command_num += 1;
+        // A Jump recorded with the Move before it replays in the same step.
+        if (command_num < actions.Count && actions[command_num] is Jump)
+        {
+            DoCommands();
+        }
     }
 }

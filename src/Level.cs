@@ -20,6 +20,7 @@ public class Level : MonoBehaviour
         {
             clone.GetComponent<Clone>().command_num = 0;
             clone.transform.position = spawn_point.transform.position;
+            clone.GetComponent<Clone>().rb.velocity = Vector2.zero;
         }
         player = Instantiate(player_prefab, spawn_point.transform.position, Quaternion.identity);
     }

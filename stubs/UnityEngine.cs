@@ -8,6 +8,7 @@ namespace UnityEngine;
 public record struct Vector2(float x, float y)
 {
     public static Vector2 up => new Vector2(0, 1);
+    public static Vector2 zero => new Vector2(0, 0);
     public static Vector2 operator *(Vector2 v, float d) => new Vector2(v.x * d, v.y * d);
 }
 public record struct Vector3(float x, float y, float z);

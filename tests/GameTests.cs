@@ -45,20 +45,21 @@ public class GameTests
     public void SpaceMakesACloneThatReplaysTheRunFromTheSpawnPoint()
     {
         Host.BuildScene();
-        Host.Step("right");
+        Host.Step("right up ground");
         Host.Step("right");
         Host.Step("space");
         Clone first = Object.FindObjectOfType<Clone>();
         Assert.Equal(spawn_x, first.transform.position.x);
         Assert.Equal(spawn_x, player.transform.position.x);
         Assert.Empty(player.actions);
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 2; i++)
         {
             Host.Step("");
         }
         Assert.Equal(spawn_x + 0.2, first.transform.position.x, 4);
         Host.Step("space");
         Assert.Equal(spawn_x, first.transform.position.x);
+        Assert.Equal(Vector2.zero, first.rb.velocity);
     }
 
     [Fact]
